@@ -82,7 +82,7 @@ namespace ExtraSteps
             {
                 if (CheckForUninstallString(productCode))
                 {
-                    var p = new Process
+                    using (var p = new Process
                     {
                         StartInfo =
                         {
@@ -91,14 +91,16 @@ namespace ExtraSteps
                             UseShellExecute = false,
                             Verb = "runas"
                         }
-                    };
-                    p.Start();
-                    p.WaitForExit();
-                    // Any nonzero msiexec exit code counts as failure, including codes that mean
-                    // success with a reboot needed.
-                    if (p.ExitCode != 0)
+                    })
                     {
-                        return false;
+                        p.Start();
+                        p.WaitForExit();
+                        // Any nonzero msiexec exit code counts as failure, including codes that mean
+                        // success with a reboot needed.
+                        if (p.ExitCode != 0)
+                        {
+                            return false;
+                        }
                     }
                 }
             }
