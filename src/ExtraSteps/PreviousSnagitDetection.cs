@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using Microsoft.Win32;
+using SnagitBA;
 
 namespace ExtraSteps
 {
@@ -10,22 +11,22 @@ namespace ExtraSteps
         private const string HklmUninstallRegKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
 
         /// <summary>
-        /// Product codes of earlier releases, matching ProductCode18 through ProductCode18_2_5 in
-        /// Constants; each one is only uninstalled if its Uninstall registry key exists.
+        /// Product codes of earlier releases; each one is only uninstalled if its Uninstall registry
+        /// key exists.
         /// </summary>
         private static readonly string[] PreviousSnagitVersions =
         {
-            "{4B41B2EC-8221-46AE-A787-AE8737506065}",
-            "{DEF9DFB5-AE3D-44E2-AEB9-52796F868A55}",
-            "{58E935EB-48D3-4E87-8A6A-12F226CC6C61}",
-            "{9FCB7D42-CDC5-4F19-8672-BC3185B25779}",
-            "{2C67CEF9-0FF3-46C8-AD32-CE304A924A09}",
-            "{15D583FB-5689-4F94-8A28-89F2D7B6F933}",
-            "{88677238-16C0-421F-9396-6AB001A4153A}",
-            "{F1B2BB45-BADD-45DA-83F1-23FEFE4662BD}",
-            "{E3FD7B93-96DC-46C4-A8A7-6C06BA647B6D}",
-            "{9DBC775A-8107-4E1E-9E2F-F1B396A6A63B}",
-            "{F39A0C19-554A-4F64-8031-CB4C1E8A7A71}"
+            Constants.ProductCode18,
+            Constants.ProductCode18_0_1,
+            Constants.ProductCode18_0_2,
+            Constants.ProductCode18_1_0,
+            Constants.ProductCode18_1_1,
+            Constants.ProductCode18_2_0,
+            Constants.ProductCode18_2_1,
+            Constants.ProductCode18_2_2,
+            Constants.ProductCode18_2_3,
+            Constants.ProductCode18_2_4,
+            Constants.ProductCode18_2_5
         };
 
         /// <summary>
@@ -87,7 +88,7 @@ namespace ExtraSteps
                         StartInfo =
                         {
                             FileName = "msiexec.exe",
-                            Arguments = $@"/X {productCode} /qn UPGRADINGPRODUCTCODE={{22FAF852-F0E4-4860-B41A-982E9C3C728C}}",
+                            Arguments = $@"/X {productCode} /qn {Constants.UPGRADINGPRODUCTCODE}={Constants.ProductCode}",
                             UseShellExecute = false,
                             Verb = "runas"
                         }
