@@ -62,8 +62,8 @@ namespace ExtraSteps
 
         private static bool CheckForUninstallString(string productCode, RegistryView view)
         {
-            using (var hkml = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view))
-            using (var subKey = hkml.OpenSubKey(HklmUninstallRegKey + productCode))
+            using (var hklm = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view))
+            using (var subKey = hklm.OpenSubKey(HklmUninstallRegKey + productCode))
             {
                 // A missing key gives a null subKey; presence is taken only when the key also
                 // holds an UninstallString value.
